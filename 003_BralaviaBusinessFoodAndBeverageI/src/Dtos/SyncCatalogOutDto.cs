@@ -1,0 +1,9 @@
+namespace Bralavia.Business.FoodAndBeverage.Interfaces.Dtos
+{
+    /// <summary>
+    /// Has no fields yet.
+    /// </summary>
+    public class SyncCatalogOutDto
+    {
+    }
+}

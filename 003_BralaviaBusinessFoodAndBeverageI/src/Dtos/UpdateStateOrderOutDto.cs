@@ -1,0 +1,12 @@
+namespace Bralavia.Business.FoodAndBeverage.Interfaces.Dtos
+{
+    /// <summary>
+    /// Defines a UpdateStateOrderOutDto object
+    /// </summary>
+    public class UpdateStateOrderOutDto : OrderDto
+    {
+        #region Public Methods
+
+        #endregion
+    }
+}

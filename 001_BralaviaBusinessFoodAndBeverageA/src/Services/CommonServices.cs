@@ -20,7 +20,7 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
         public string NationalCurrency => CurrencyExchange.GetNationalCurrency();
         public bool IsCashAdvanceEnabled()
         {
-            return WELVOLIA.CommonA.CurrencyExchange.IsCashAdvanceEnabled();
+            return WELVOLIA.Common.CurrencyExchange.IsCashAdvanceEnabled();
         }
 
         public bool IsGamingTablesEnabled()

@@ -2,6 +2,7 @@ using Bralavia.Business.FoodAndBeverage.Domain.Interfaces.Entities;
 using System.Collections.Generic;
 using System.Linq;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Services;
+using Bralavia.Business.FoodAndBeverage.Adapters.Services.Sync;
 
 namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
 {

@@ -4,6 +4,7 @@ using Bralavia.Business.FoodAndBeverage.Domain.Interfaces.Entities;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Dtos;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Repositories;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Services;
+using Bralavia.Business.FoodAndBeverage.Adapters.Services.Sync;
 using Bralavia.Business.FoodAndBeverage.UseCases.Mappers;
 using Bralavia.Core.Adapters.Interfaces;
 using System;

@@ -33,6 +33,16 @@ namespace Bralavia.Business.FoodAndBeverage.Interfaces.Dtos
         /// </summary>
         public string TerminalLocation { get; set; }
 
+        /// <summary>
+        /// Account whose orders are listed.
+        /// </summary>
+        public long AccountId { get; set; }
+
+        /// <summary>
+        /// Folio account of the orders; null lists them whatever their folio account.
+        /// </summary>
+        public long? FolioAccountId { get; set; }
+
         #endregion
     }
 }

@@ -13,7 +13,6 @@ using Bralavia.Business.FoodAndBeverage.UseCases.Mappers;
 using Bralavia.Core.ExtensionMethods;
 using Bralavia.Core.UseCases.Builders;
 using Bralavia.Core.UseCases.Interfaces;
-using Bralavia.Core.UseCases.Services;
 
 namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
 {

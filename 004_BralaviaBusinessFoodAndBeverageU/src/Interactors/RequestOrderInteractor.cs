@@ -127,7 +127,7 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
                                         ErrorReponseProvider(data, orderDto);
                                     }
 
-                                    orderDto.StatusProvider = entity.StatusProvider;
+                                    orderDto.StatusProvider = (Interfaces.Enums.Order.ProviderStatusDto)entity.StatusProvider;
                                     LogData(orderDto, "RequestOrder Out data");
 
                                     // The Credit check is already excluded by the Waiter/Food
@@ -172,13 +172,13 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
                                                 entity.Status = OrderStatus.Cancelled;
                                                 entity.StatusProvider = ProviderStatus.Error;
 
-                                                orderDto.Status = entity.Status;
-                                                orderDto.StatusProvider = entity.StatusProvider;
+                                                orderDto.Status = (Interfaces.Enums.Order.OrderStatusDto)entity.Status;
+                                                orderDto.StatusProvider = (Interfaces.Enums.Order.ProviderStatusDto)entity.StatusProvider;
                                                 // Resetting data.Status here matters because the
                                                 // outer catch calls ErrorReponseProvider, which
                                                 // remaps from data. Without it, that second update
                                                 // would revert the row to the requested status.
-                                                data.Status = entity.Status;
+                                                data.Status = (Interfaces.Enums.Order.OrderStatusDto)entity.Status;
 
                                                 if (_OrderRepository.Update(entity) <= 0)
                                                 {

@@ -6,18 +6,12 @@ using System.Linq;
 using Bralavia.Business.FoodAndBeverage.Domain.Filters;
 using Bralavia.Business.FoodAndBeverage.Domain.Interfaces.Domain.Entities;
 using Bralavia.Business.FoodAndBeverage.Domain.Interfaces.Entities;
-using Bralavia.Business.FoodAndBeverage.Domain.Interfaces.Repositories;
-using Bralavia.Business.FoodAndBeverage.Interfaces.Adapters.AccountBalance;
-using Bralavia.Business.FoodAndBeverage.Interfaces.Adapters.GamingHallSystemData;
-using Bralavia.Business.FoodAndBeverage.Interfaces.Adapters.SqlHelper;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Controllers;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Dtos;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Enums.Order;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Repositories;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Services;
-using Bralavia.Business.FoodAndBeverage.Interfaces.Transactions.TabletOrder;
 using Bralavia.Business.FoodAndBeverage.UseCases.Mappers;
-using Bralavia.Business.FoodAndBeverage.UseCases.Transactions;
 using Bralavia.Core.Adapters.Interfaces;
 using Bralavia.Core.ExtensionMethods;
 using Bralavia.Core.UseCases.Builders;
@@ -96,7 +90,7 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
             {
                 // The "as" cast yields null if the repository returns some other type, and the
                 // null case is handled by the else branch below.
-                var OrderList = _OrderRepository.GetList(new Criteria(new OrderFilter() { AccountId = data.AccountId, Status = (int?)data.Status, FolioAccountId = data.FolioAccountId })) as IEnumerable<Domain.Interfaces.Domain.Entities.IOrder>;
+                var OrderList = _OrderRepository.GetList(new Criteria(new OrderFilter() { AccountId = data.AccountId, Status = (Domain.Interfaces.Enums.OrderStatus?)data.Status, FolioAccountId = data.FolioAccountId })) as IEnumerable<Domain.Interfaces.Domain.Entities.IOrder>;
 
                 // Orders are returned only when at least one has TrackData, or when Cancelled
                 // orders are requested. Once that holds, all orders in the list are returned,

@@ -16,6 +16,7 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Mappers
             CreateMap<Domain.Interfaces.Enums.CatalogType, CatalogTypeDto>();
             CreateMap<Domain.Interfaces.Enums.CatalogSyncStatus, CatalogSyncStatusDto>();
             CreateMap<Catalog, GetCatalogOutDto>();
+            CreateMap<Catalog, GetListCatalogOutDto>();
             CreateMap<CatalogSyncStatusDto, Domain.Interfaces.Enums.CatalogSyncStatus>();
             CreateMap<CatalogTypeDto, Domain.Interfaces.Enums.CatalogType>();
             CreateMap<CatalogDto, Catalog>();

@@ -17,6 +17,8 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Mappers
             CreateMap<Order, GetOrderOutDto>();
             CreateMap<Order, RequestOrderOutDto>();
             CreateMap<Order, UpdateStateOrderOutDto>();
+            CreateMap<Order, GetListOrderOutDto>();
+            CreateMap<Order, GetExpireListOrderOutDto>();
             CreateMap<OrderStatusDto, Domain.Interfaces.Enums.OrderStatus>();
             CreateMap<ProviderStatusDto, Domain.Interfaces.Enums.ProviderStatus>();
             // Requests for inserts, state updates and account updates map onto the same Order

@@ -59,7 +59,7 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services.Sync
             // in error.
             if (context.SyncProvider.Echo())
             {
-                var allsCatalog = context.CatalogRepository.GetList();
+                var allsCatalog = context.CatalogRepository.GetList(new Criteria());
 
                 if (allsCatalog != null && allsCatalog.Any())
                 {

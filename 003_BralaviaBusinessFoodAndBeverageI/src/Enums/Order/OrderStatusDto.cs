@@ -51,5 +51,15 @@ namespace Bralavia.Business.FoodAndBeverage.Interfaces.Enums.Order
         /// Abandoned Status
         /// </summary>
         Abandoned = 8,
+
+        /// <summary>
+        /// Rejected Status
+        /// </summary>
+        Rejected = 9,
+
+        /// <summary>
+        /// Cancelled Status, the same as Canceled by system
+        /// </summary>
+        Cancelled = CanceledBySystem,
     }
 }

@@ -93,13 +93,14 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Controllers
                                     requestResultBuilder.Messages.Add(error);
                                 }
                                 requestResultBuilder.AddHttpStatusCode(HttpStatusCode.BadRequest);
+                                return requestResultBuilder.Create();
                             }
                         }
                     }
                 }
             }
-            // The state change runs after the refund step on every path, including when the status
-            // is not Rejected.
+            // The state change runs after the refund step, unless the refund failed, and also when
+            // the status is not Rejected.
             return _updateStateOrder.Handle(updateStateOrderInDto);
         }
 

@@ -75,6 +75,7 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
             {typeof(IIntelliaRepository), typeof(IntelliaRepository)},
             {typeof(ITerminalRepository), typeof(TerminalRepository)},
             {typeof(IPlaySessionRepository), typeof(PlaySessionRepository)},
+            {typeof(IInstancesSyncRepository), typeof(InstancesSyncRepository)},
 
             //UseCases Validations
             {typeof(IValidations<GetCatalogInDto>), typeof(GetCatalogValidations)},
@@ -86,6 +87,7 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
             {typeof(IValidations<GetPlaySessionInDto>), typeof(GetPlaySessionValidations)},
             {typeof(IValidations<PayWithPointsInDto>), typeof(PayWithPointsValidations)},
             {typeof(IValidations<CancelPayWithPointsInDto>), typeof(CancelPayWithPointsValidations)},
+            {typeof(IValidations<InsertInstancesSyncInDto>), typeof(InsertInstancesSyncValidations)},
 
             //UseCases Rules
             {typeof(IRules<GetCatalogInDto>), typeof(GetCatalogRules)},
@@ -97,6 +99,7 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
             {typeof(IRules<GetPlaySessionInDto>), typeof(GetPlaySessionRules)},
             {typeof(IRules<CancelPayWithPointsInDto>), typeof(CancelPayWithPointsRules)},
             {typeof(IRules<PayWithPointsInDto>), typeof(PayWithPointsRules)},
+            {typeof(IRules<InsertInstancesSyncInDto>), typeof(InsertInstancesSyncRules)},
 
             //UseCases Handlers
             {typeof(IInteractorRequestHandler<GetCatalogInDto, GetCatalogOutDto>), typeof(GetCatalogInteractor)},
@@ -109,6 +112,9 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
             {typeof(IInteractorRequestHandler<GetPlaySessionInDto, GetPlaySessionOutDto>), typeof(GetPlaySessionInteractor)},
             {typeof(IInteractorRequestHandler<CancelPayWithPointsInDto, CancelPayWithPointsOutDto>), typeof(CancelPayWithPointsInteractor)},
             {typeof(IInteractorRequestHandler<PayWithPointsInDto, PayWithPointsOutDto>), typeof(PayWithPointsInteractor)},
+            {typeof(IInteractorRequestHandler<SyncCatalogInDto, IEnumerable<GetListCatalogOutDto>>), typeof(SyncCatalogInteractor)},
+            {typeof(IInteractorRequestHandler<InsertInstancesSyncInDto, InsertInstancesSyncOutDto>), typeof(InsertInstancesSyncInteractor)},
+            {typeof(IInteractorRequestHandler<GetExpireListOrderInDto, GetExpireListOrderOutDto>), typeof(ExpireOrdersInteractor)},
 
             //Controllers
             { typeof(IGeneralParamController), typeof(GeneralParamController) },
@@ -116,6 +122,8 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
             { typeof(IOrderController), typeof(OrderController) },
             { typeof(IPlaySessionController), typeof(PlaySessionController) },
             { typeof(IPaymentController), typeof(PaymentController) },
+            { typeof(ISyncController), typeof(SyncController) },
+            { typeof(IInstancesSyncController), typeof(InstancesSyncController) },
             { typeof(ICountrController), typeof(CountrController) },
             { typeof(ICashierController), typeof(CashierController) },
             { typeof(IVenueController), typeof(VenueController) },
@@ -129,7 +137,8 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
             { typeof(IBucketsController), typeof(BucketsController) },
 
             //Sync Services
-            { typeof(IDateTimeProvider), typeof(DateTimeProvider)}
+            { typeof(IDateTimeProvider), typeof(DateTimeProvider)},
+            { typeof(ISyncContext), typeof(SyncContext)}
         });
 
         /// <summary>
@@ -170,12 +179,11 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
             Type result = null;
             var found = false;
             // The folder is resolved next to this assembly, not the working directory.
-            var providersDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Providers";
+            var providersDirectory = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Providers");
             if (Directory.Exists(providersDirectory))
             {
-                // Paths are lowercased so the configured file name can be matched regardless of
-                // case.
-                var providersFiles = Directory.EnumerateFiles(providersDirectory, "Bralavia.FoodAndBeverage.Sync.*.dll").Select( x => x.ToLowerInvariant()).ToList();
+                // Paths keep their case, so each file is loaded by its real path.
+                var providersFiles = Directory.EnumerateFiles(providersDirectory, "Bralavia.FoodAndBeverage.Sync.*.dll").ToList();
                 
                 if (generalParamController != null)
                 {
@@ -184,11 +192,11 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
                     {
                         // For a ProviderName of "X" the expected file is
                         // "Bralavia.FoodAndBeverage.Sync.XProvider.dll" in the Providers folder.
-                        var providerSelectedDll = providersDirectory + "\\Bralavia.FoodAndBeverage.Sync." + providerSelected + "Provider.dll";
+                        var providerSelectedDll = Path.Combine(providersDirectory, "Bralavia.FoodAndBeverage.Sync." + providerSelected + "Provider.dll");
                         // The configured file is taken out and reinserted at the front so it is
                         // tried first and only once; it is inserted even if no such file exists.
-                        providersFiles = providersFiles.Where(x => x != providerSelectedDll.ToLowerInvariant()).ToList();
-                        providersFiles.Insert(0, providerSelectedDll.ToLowerInvariant());
+                        providersFiles = providersFiles.Where(x => !string.Equals(x, providerSelectedDll, StringComparison.OrdinalIgnoreCase)).ToList();
+                        providersFiles.Insert(0, providerSelectedDll);
                     }
                     else
                     {

@@ -29,5 +29,9 @@ namespace Bralavia.Business.FoodAndBeverage.Domain.Entities
     /// PointsAmount is nullable and stays null when no points amount applies.
     /// </summary>
     public decimal? PointsAmount { get; set; }
+    /// <summary>
+    /// FolioAccountId is nullable; it is kept so that an update writes back the stored value.
+    /// </summary>
+    public long? FolioAccountId { get; set; }
   }
 }

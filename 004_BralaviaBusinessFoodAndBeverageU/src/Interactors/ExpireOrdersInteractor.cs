@@ -1,9 +1,11 @@
 using AutoMapper;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Bralavia.Business.FoodAndBeverage.Domain.Filters;
 using Bralavia.Business.FoodAndBeverage.Domain.Interfaces.Domain.Entities;
 using Bralavia.Business.FoodAndBeverage.Domain.Interfaces.Entities;
+using Bralavia.Business.FoodAndBeverage.Domain.Interfaces.Enums;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Controllers;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Dtos;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Repositories;
@@ -17,15 +19,15 @@ using Bralavia.Core.UseCases.Interfaces;
 namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
 {
     /// <summary>
-    /// Meant to expire old orders. Handle returns an empty result built without touching any
-    /// dependency.
+    /// Expires the orders still open (Requested, Active or Queued) that were requested more than
+    /// ExpirePeriod minutes ago, and raises the expired alarm for waiter and food orders.
     /// </summary>
     public class ExpireOrdersInteractor : IInteractorRequestHandler<GetExpireListOrderInDto, GetExpireListOrderOutDto>
     {
         #region Constants
 
         /// <summary>
-        /// Alarm type code kept as a constant and not read by Handle.
+        /// Alarm type passed to ExpiredAlarm for expired waiter and food orders.
         /// </summary>
         private const int intellia_alarm_type_attendant = 1902; 
 
@@ -48,8 +50,7 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
         #region Constructor
 
         /// <summary>
-        /// Every dependency is required, and a null one throws ArgumentNullException even though
-        /// Handle does not use them.
+        /// Every dependency is required, and a null one throws ArgumentNullException.
         /// </summary>
         public ExpireOrdersInteractor(IGeneralParamController GeneralParamController, ISyncProvider syncProvider,
             IOrderRepository OrderRepository, IIntelliaRepository IntelliaRepository, ILogger logger, IDateTimeProvider dateTimeProvider)
@@ -70,6 +71,54 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
         public IRequestResult<GetExpireListOrderOutDto> Handle(GetExpireListOrderInDto data)
         {
             var _builder = new RequestResultBuilder<GetExpireListOrderOutDto>();
+
+            try
+            {
+                var now = _dateTimeProvider.Now;
+                var expiredOrders = _OrderRepository.GetList(new Criteria(new OrderFilter()
+                {
+                    In_Status = new[] { OrderStatus.Requested, OrderStatus.Active, OrderStatus.Queued },
+                    LessThan_RequestDate = now.AddMinutes(-_generalParamController.ExpirePeriod)
+                })).Cast<Domain.Entities.Order>().ToList();
+
+                expiredOrders.ForEach(order =>
+                {
+                    order.Status = OrderStatus.Expired;
+                    order.LastUpdateDate = now;
+                    _OrderRepository.Update(order);
+
+                    // An alarm failure is logged and does not stop the other orders.
+                    if (_generalParamController.IntelliaEnabled
+                        && (order.CatalogType == CatalogType.Waiter || order.CatalogType == CatalogType.Food))
+                    {
+                        try
+                        {
+                            if (!_IntelliaRepository.ExpiredAlarm(order.TerminalId, order.AccountId, intellia_alarm_type_attendant))
+                            {
+                                _logger.Warn($"Intellia Alarm -> Result: Error. AccountId:'{order.AccountId}', TerminalId:'{order.TerminalId}', OrderId:'{order.Id}'");
+                            }
+                        }
+                        catch (Exception exIntellia)
+                        {
+                            _logger.Exception(exIntellia);
+                        }
+                    }
+                });
+
+                if (expiredOrders.Any())
+                {
+                    _entityToOutDtoMapper.Map(expiredOrders).ForEach(o => _builder.AddValue(o));
+                    _builder.AddMessage("orders were expired successfully");
+                }
+                else
+                {
+                    _builder.AddMessage("no orders to expire");
+                }
+            }
+            catch (Exception ex)
+            {
+                _builder.AddMessageError("2", "Exception: " + ex.Message);
+            }
 
             return _builder.Create();
         }

@@ -59,6 +59,9 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Repositories.Entities
 
         [Column("fbo_points_amount")]
         public decimal? PointsAmount { get; set; }
+
+        [Column("fbo_folio_account_id")]
+        public long? FolioAccountId { get; set; }
     }
 
 }

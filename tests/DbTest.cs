@@ -45,6 +45,14 @@ namespace FoodAndBeverage.Tests
             }
         }
 
+        protected static T Row<T>(string sql, object parameters = null)
+        {
+            using (var connection = new NpgsqlConnection(WGDB.ConnectionString))
+            {
+                return connection.QuerySingle<T>(sql, parameters);
+            }
+        }
+
         protected static void Setting(string group, string subject, string value)
         {
             Execute("INSERT INTO general_params VALUES (@group, @subject, @value) " +
@@ -73,7 +81,7 @@ namespace FoodAndBeverage.Tests
                                 new { accountId, status, catalogType, trackData, points, minutesAgo, folioAccountId, catalogId });
         }
 
-        public void Dispose()
+        public virtual void Dispose()
         {
             _provider?.Dispose();
         }

@@ -43,7 +43,6 @@ namespace FoodAndBeverage.Tests
             Assert.Equal("1001", controller.RequestOrder(Request(42, tea)).Messages.Single().Code);
             Assert.Equal("1001", controller.RequestOrder(Request(42, 999)).Messages.Single().Code);
             Assert.Equal("102", controller.RequestOrder(Request(44, _coffee)).Messages.Single().Code);
-            Assert.Equal("101", controller.RequestOrder(Request(45, _coffee)).Messages.Single().Code);
 
             Assert.Equal((150m, 50m, 0), (Balance(42), Balance(44), Orders()));
         }

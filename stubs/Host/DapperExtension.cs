@@ -281,13 +281,13 @@ namespace Dapper
             public object ToDb(object value)
             {
                 var type = Nullable.GetUnderlyingType(Property.PropertyType) ?? Property.PropertyType;
-                if (type == typeof(string) && !(value is string))
-                {
-                    return Convert.ToString(value is Enum ? Convert.ChangeType(value, Enum.GetUnderlyingType(value.GetType())) : value);
-                }
                 if (value is Enum)
                 {
-                    return Convert.ChangeType(value, Enum.GetUnderlyingType(type.IsEnum ? type : value.GetType()));
+                    value = Convert.ChangeType(value, Enum.GetUnderlyingType(value.GetType()));
+                }
+                if (type == typeof(string))
+                {
+                    return Convert.ToString(value);
                 }
                 if (type.IsEnum || type.IsPrimitive || type == typeof(decimal))
                 {

@@ -8,6 +8,7 @@ using Bralavia.Business.FoodAndBeverage.Interfaces.Controllers;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Dtos;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Enums.Catalog;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Enums.Order;
+using Bralavia.Business.FoodAndBeverage.Interfaces.Repositories;
 using Bralavia.Business.FoodAndBeverage.UseCases.Interactors;
 using Microsoft.Extensions.DependencyInjection;
 using Xunit;
@@ -98,15 +99,25 @@ namespace FoodAndBeverage.Tests
         }
 
         [Fact]
-        public void RequestOrder_ProviderRefusalStillReturnsTheOrderButMarksItsRow()
+        public void RequestOrder_ProviderRefusalIsAnErrorAndMarksTheRow()
         {
             Setting("FoodAndBeverage", "Provider.Name", "MenuFile");
             Setting("FoodAndBeverage", "External.EndPoint", "/nonexistent-folder/menu.json");
 
             var result = Get<IOrderController>().RequestOrder(new RequestOrderInDto { AccountId = 42, TerminalId = 10, TrackData = "T42", CatalogId = 1, Status = OrderStatusDto.None });
 
-            Assert.True(result.Success);
-            Assert.Equal((int)ProviderStatus.Error, StoredProviderStatus(result.Values.Single().Id));
+            Assert.Equal("2", result.Messages.Single().Code);
+            Assert.Equal((int)ProviderStatus.Error, StoredProviderStatus(1));
+        }
+
+        [Fact]
+        public void RequestOrder_ACatalogLookupThatThrows_IsAnErrorResult()
+        {
+            var interactor = ActivatorUtilities.CreateInstance<RequestOrderInteractor>(Provider, Throwing.Of<ICatalogRepository>());
+
+            var result = interactor.Handle(new RequestOrderInDto { AccountId = 42, TerminalId = 10, TrackData = "T42", CatalogId = 1, Status = OrderStatusDto.None });
+
+            Assert.Equal("2", result.Messages.Single().Code);
         }
 
         [Fact]

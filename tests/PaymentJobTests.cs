@@ -1,7 +1,11 @@
 using System.Linq;
+using System.Net;
+using Bralavia.Business.FoodAndBeverage.Adapters.Controllers;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Controllers;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Dtos;
 using Bralavia.Business.FoodAndBeverage.Interfaces.Enums.Order;
+using Bralavia.Core.UseCases.Interfaces;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace FoodAndBeverage.Tests
@@ -55,6 +59,17 @@ namespace FoodAndBeverage.Tests
             Assert.Equal(new[] { "1002" }, result.Messages.Select(m => m.Code));
             Assert.Equal(150, Balance(42));
             Assert.Equal(0, Orders());
+        }
+
+        [Fact]
+        public void AnOrderHandlerThatThrowsAfterTheCharge_IsRefunded()
+        {
+            var controller = ActivatorUtilities.CreateInstance<PaymentController>(Provider, Throwing.Of<IInteractorRequestHandler<RequestOrderInDto, RequestOrderOutDto>>());
+
+            var result = controller.RequestOrder(Request(42, _coffee));
+
+            Assert.Equal(HttpStatusCode.InternalServerError, result.HttpStatusCode);
+            Assert.Equal(150, Balance(42));
         }
     }
 }

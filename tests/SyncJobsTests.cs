@@ -65,6 +65,18 @@ namespace FoodAndBeverage.Tests
         }
 
         [Fact]
+        public void Sync_AnEntryTheTableCannotHold_LeavesTheOthersInserted()
+        {
+            Menu("{\"ExternalId\":1,\"Type\":\"Product\",\"Name\":\"Feast\",\"Price\":10000000000000000}",
+                 "{\"ExternalId\":2,\"Type\":\"Product\",\"Name\":\"Tea\"}");
+
+            Get<ISyncController>().Sync(3);
+
+            Assert.Equal("2:Tea:1", Catalogs());
+            Assert.Equal((int)InstanceSyncStatus.DoneWithErrors, Status(1));
+        }
+
+        [Fact]
         public void Sync_WithTheProviderUnreachable_EndsInErrorAndCountsTheAttempt()
         {
             Assert.True(Get<ISyncController>().Sync(3).Success);

@@ -34,6 +34,8 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Controllers
         public IRequestResult<RequestOrderOutDto> RequestOrder(RequestOrderInDto requestOrderInDto)
         {
             var requestResult = new RequestResultBuilder<RequestOrderOutDto>();
+            // Set once the points are charged: what reverses the charge if the order fails.
+            CancelPayWithPointsInDto chargeToReverse = null;
             try
             {
                 var requestCatalog = _catalog.Handle(new GetCatalogInDto() { Id = requestOrderInDto.CatalogId });
@@ -60,6 +62,12 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Controllers
                     // The charged amount is written back onto the caller's request DTO so the
                     // order records the points actually taken.
                     requestOrderInDto.PointsAmount = amount;
+                    chargeToReverse = new CancelPayWithPointsInDto
+                    {
+                        Amount = amount,
+                        AccountId = requestOrderInDto.AccountId,
+                        ProductName = requestCatalog.Values.FirstOrDefault().Name
+                    };
                     var requestResultOrder = _requestOrder.Handle(requestOrderInDto);
                     if (requestResultOrder.Success)
                     {
@@ -69,12 +77,7 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Controllers
                     {
                         // The order failed after payment succeeded, so the same amount, account
                         // and product name are sent to reverse the charge.
-                        var cancelRequest = _cancelPayWithPoints.Handle(new CancelPayWithPointsInDto
-                        {
-                            Amount = amount,
-                            AccountId = requestOrderInDto.AccountId,
-                            ProductName = requestCatalog.Values.FirstOrDefault().Name
-                        });
+                        var cancelRequest = _cancelPayWithPoints.Handle(chargeToReverse);
 
                         // The order-failure error is always added, and if the reversal also fails
                         // its messages are appended after it.
@@ -121,8 +124,12 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Controllers
             catch (Exception ex)
             {
                 // Any exception, including one from a handler, becomes a 500 result, so callers
-                // never see the exception itself.
+                // never see the exception itself. Points already charged are given back.
                 requestResult.AddMessageError("1", "PaymentController: " + ex.Message);
+                if (chargeToReverse != null && !_cancelPayWithPoints.Handle(chargeToReverse).Success)
+                {
+                    requestResult.AddMessageError(Convert.ToInt32(ErrorMessageCode.CancelPaymentFailed).ToString(), "Cancel payment failed");
+                }
                 requestResult.AddHttpStatusCode(HttpStatusCode.InternalServerError);
                 return requestResult.Create();
             }

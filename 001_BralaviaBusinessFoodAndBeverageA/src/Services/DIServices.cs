@@ -194,9 +194,12 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
                         // "Bralavia.FoodAndBeverage.Sync.XProvider.dll" in the Providers folder.
                         var providerSelectedDll = Path.Combine(providersDirectory, "Bralavia.FoodAndBeverage.Sync." + providerSelected + "Provider.dll");
                         // The configured file is taken out and reinserted at the front so it is
-                        // tried first and only once; it is inserted even if no such file exists.
+                        // tried first and only once; a missing file leaves the others to be tried.
                         providersFiles = providersFiles.Where(x => !string.Equals(x, providerSelectedDll, StringComparison.OrdinalIgnoreCase)).ToList();
-                        providersFiles.Insert(0, providerSelectedDll);
+                        if (File.Exists(providerSelectedDll))
+                        {
+                            providersFiles.Insert(0, providerSelectedDll);
+                        }
                     }
                     else
                     {
@@ -208,8 +211,8 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
 
                 foreach (var dllPath in providersFiles)
                 {
-                    // A listed file that does not exist or cannot be loaded makes LoadFrom or
-                    // GetTypes throw here instead of moving on to the next file.
+                    // A listed file that cannot be loaded makes LoadFrom or GetTypes throw here
+                    // instead of moving on to the next file.
                     result =  Assembly.LoadFrom(dllPath).GetTypes().FirstOrDefault(t => t.IsClass && t.GetInterfaces().Contains(typeof(ISyncProvider)));
                     if ( result != null )
                     {

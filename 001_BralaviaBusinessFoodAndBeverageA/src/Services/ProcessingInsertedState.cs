@@ -42,7 +42,16 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
                         context.Logger.Warn($"Error inserting catalog. IdExternal : '{c.ExternalId}'. Exception: {e.Message}.");
                         c.LastUpdateDate = _dateTimeProvider.Now;
                         c.SyncStatus = CatalogSyncStatus.Error;
-                        context.CatalogRepository.Insert(c);
+                        try
+                        {
+                            context.CatalogRepository.Insert(c);
+                        }
+                        catch (Exception eError)
+                        {
+                            // The item cannot be stored at all; the loop goes on with the next
+                            // one and the checking step finds the missing insert.
+                            context.Logger.Warn($"Error inserting catalog with error status. IdExternal : '{c.ExternalId}'. Exception: {eError.Message}.");
+                        }
                     }
                 });
             }

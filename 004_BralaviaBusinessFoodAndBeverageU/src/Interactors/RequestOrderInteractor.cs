@@ -196,10 +196,9 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
                                 }
                                 else
                                 {
-                                    // An unconfirmed provider still adds orderDto as a value with
-                                    // a success message, but the row is marked with the provider
-                                    // error status.
-                                    ErrorReponseProvider(data, orderDto);
+                                    // An unconfirmed order is an error: the catch below reports
+                                    // code "2" and marks the row with the provider error status.
+                                    throw new InvalidOperationException($"Provider did not confirm the order. OrderId:'{orderDto.Id}'");
                                 }
 
                                 _builder.AddValue(orderDto);
@@ -227,7 +226,12 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
             catch (Exception ex)
             {
                 _builder.AddMessageError("2", "Exception: " + ex.Message);
-                ErrorReponseProvider(data, orderDto);
+                // Before the insert there is no row to mark, so the mapping and catalog lookup
+                // that may have thrown are not run again.
+                if (orderDto != null)
+                {
+                    ErrorReponseProvider(data, orderDto);
+                }
             }
 
             return _builder.Create();

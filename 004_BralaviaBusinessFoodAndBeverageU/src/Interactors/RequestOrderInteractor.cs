@@ -226,12 +226,7 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
             catch (Exception ex)
             {
                 _builder.AddMessageError("2", "Exception: " + ex.Message);
-                // Before the insert there is no row to mark, so the mapping and catalog lookup
-                // that may have thrown are not run again.
-                if (orderDto != null)
-                {
-                    ErrorReponseProvider(data, orderDto);
-                }
+                ErrorReponseProvider(data, orderDto);
             }
 
             return _builder.Create();
@@ -270,18 +265,19 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
 
         /// <summary>
         /// Rebuilds an order from the input and stores it with an error provider status. It has no
-        /// effect when orderDto is null, for example when the failure happened before insert.
+        /// effect when orderDto is null, for example when the failure happened before insert, so
+        /// the mapping and catalog lookup that may have failed are not run again.
         /// </summary>
         private void ErrorReponseProvider(RequestOrderInDto data, RequestOrderOutDto orderDto)
         {
             _logger.Warn("Error response Provider.");
-            Order orderUpd = _InDtoToEntityMapper.Map(data);
-
-            MapData(data, orderUpd);
-            orderUpd.StatusProvider = ProviderStatus.Error;
-
             if (orderDto != null)
             {
+                Order orderUpd = _InDtoToEntityMapper.Map(data);
+
+                MapData(data, orderUpd);
+                orderUpd.StatusProvider = ProviderStatus.Error;
+
                 orderUpd.Id = orderDto.Id;
                 _OrderRepository.Update(orderUpd);
             }

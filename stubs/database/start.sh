@@ -2,7 +2,7 @@
 # Stand-in for the database server: starts a private PostgreSQL 15 cluster on localhost:54329
 # (data in $FOODANDBEVERAGE_PGDATA, default /tmp/foodandbeverage-pg), creates the database
 # foodandbeverage and applies the host's schema (stubs/database/host.sql) and the module's
-# (001_BralaviaBusinessFoodAndBeverageA/schema). Running it again leaves what is there.
+# (Bralavia.Business.FoodAndBeverage.Adapters/schema). Running it again leaves what is there.
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 root=$(cd "$here/../.." && pwd)
@@ -27,5 +27,5 @@ psql_do() { PGOPTIONS="-c client_min_messages=warning" psql -h localhost -p "$po
 psql_do -d postgres -tAc "SELECT 1 FROM pg_database WHERE datname = 'foodandbeverage'" | grep -q 1 \
   || psql_do -d postgres -c "CREATE DATABASE foodandbeverage"
 psql_do -d foodandbeverage -f "$here/host.sql"
-psql_do -d foodandbeverage -f "$root/001_BralaviaBusinessFoodAndBeverageA/schema/foodandbeverage.sql"
+psql_do -d foodandbeverage -f "$root/Bralavia.Business.FoodAndBeverage.Adapters/schema/foodandbeverage.sql"
 echo "database foodandbeverage ready on localhost:$port"

@@ -182,13 +182,13 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
 
             Status_Error = _instancesSyncRepository.Count(new InstancesSyncFilter()
             {
-                SyncStatus = (int?)Domain.Interfaces.Enums.InstanceSyncStatus.SyncSuspended,
+                SyncStatus = (int?)Domain.Interfaces.Enums.InstanceSyncStatus.Error,
                 LessThan_Attemps = numberAttemps
             }) > 0;
 
             Status_Timeout= _instancesSyncRepository.Count(new InstancesSyncFilter()
             {
-                SyncStatus = (int?)Domain.Interfaces.Enums.InstanceSyncStatus.DailyReportSent,
+                SyncStatus = (int?)Domain.Interfaces.Enums.InstanceSyncStatus.Timeout,
                 LessThan_Attemps = numberAttemps
             }) > 0;
 
@@ -199,8 +199,8 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
                 // run and inserts a new one.
                 foreach (Domain.Interfaces.Enums.InstanceSyncStatus statusValue in new List<Domain.Interfaces.Enums.InstanceSyncStatus>() {
                  Domain.Interfaces.Enums.InstanceSyncStatus.ErrorStartSync,
-                 Domain.Interfaces.Enums.InstanceSyncStatus.SyncSuspended,
-                 Domain.Interfaces.Enums.InstanceSyncStatus.DailyReportSent
+                 Domain.Interfaces.Enums.InstanceSyncStatus.Error,
+                 Domain.Interfaces.Enums.InstanceSyncStatus.Timeout
                 })
                 {
                     // This lookup filters by status only and not by attempts. The row that gets

@@ -61,9 +61,7 @@ namespace Bralavia.Business.FoodAndBeverage.Domain.Interfaces.Enums
         ErrorStartSync = 4,
         Done = 5,
         Timeout = 8,
-        DailyReportSent = Timeout,
-        Error = 9,
-        SyncSuspended = Error
+        Error = 9
     }
 
     /// <summary>

@@ -102,7 +102,7 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Controllers
             }
         }
 
-        private HoursMinutesDto GetHourMinuteShyncroTime()
+        private HoursMinutesDto GetHourMinuteSynchroTime()
         {
             // Expects HHmm in 24-hour time, for example "0730" gives 07:30. The pattern is not
             // anchored, so digits inside a longer string can also match.
@@ -126,7 +126,7 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Controllers
         {
             get
             {
-                var time = GetHourMinuteShyncroTime();
+                var time = GetHourMinuteSynchroTime();
                 return new TimeSpan(time.Hours, time.Minutes, 0);                
             }
         }
@@ -136,7 +136,7 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Controllers
         {
             get
             {                
-                var time = GetHourMinuteShyncroTime();
+                var time = GetHourMinuteSynchroTime();
                 var now = _dateTimeProvider.Now;
                 // Before the sync hour on the current day, this gives today's midnight instead of
                 // today's sync time. For a 05:00 setting, 03:10 gives 00:00 and 06:00 gives 05:00.

@@ -10,13 +10,13 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Controllers
     /// </summary>
     public class SyncController: ISyncController
     {
-        private readonly IInteractorRequestHandler<SyncCatalogInDto, IEnumerable<GetListCatalogOutDto>> _syncInstancesSync;
+        private readonly IInteractorRequestHandler<SyncCatalogInDto, IEnumerable<GetListCatalogOutDto>> _syncCatalog;
         private readonly IInteractorRequestHandler<GetExpireListOrderInDto, GetExpireListOrderOutDto> _expireOrders;
 
-        public SyncController(IInteractorRequestHandler<SyncCatalogInDto, IEnumerable<GetListCatalogOutDto>> syncInstancesSync,
+        public SyncController(IInteractorRequestHandler<SyncCatalogInDto, IEnumerable<GetListCatalogOutDto>> syncCatalog,
         IInteractorRequestHandler<GetExpireListOrderInDto, GetExpireListOrderOutDto> expireOrders)
         {
-            _syncInstancesSync = syncInstancesSync;
+            _syncCatalog = syncCatalog;
             _expireOrders = expireOrders;
         }
 
@@ -26,7 +26,7 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Controllers
         /// </summary>
         public IRequestResult<IEnumerable<GetListCatalogOutDto>> Sync(int numberOfAttemps)
         {
-            return _syncInstancesSync.Handle(new SyncCatalogInDto() { Attemps = numberOfAttemps });
+            return _syncCatalog.Handle(new SyncCatalogInDto() { Attemps = numberOfAttemps });
         }
 
         public IRequestResult<GetExpireListOrderOutDto> ExpireOrders()

@@ -51,7 +51,7 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
 
                 // Rows left in Processing are treated as this run's inserts, since the insert step
                 // saves them with that status.
-                var updateCount = context.CatalogRepository.Count(
+                var insertCount = context.CatalogRepository.Count(
                     new CatalogFilter {
                         SyncStatus = (int)CatalogSyncStatus.Processing
                     });
@@ -74,10 +74,10 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services
                 var dbUpdated = context.CurrentInstanceSync.CatalogUpdated ?? 0;
                 var dbDeleted = context.CurrentInstanceSync.CatalogDeleted ?? 0;
 
-                context.Logger.Message($"In Sync. Total catalog by status. Inserted: {updateCount}, Updated: {updatedSyncCount}, Deleted: '{deleteCount}'.");
+                context.Logger.Message($"In Sync. Total catalog by status. Inserted: {insertCount}, Updated: {updatedSyncCount}, Deleted: '{deleteCount}'.");
                 context.Logger.Message($"In DB. Total catalog by status. Inserted: {dbInserted}, Updated: {dbUpdated}, Deleted: '{dbDeleted}'.");
 
-                if (updateCount != dbInserted)
+                if (insertCount != dbInserted)
                 {
                     context.Logger.Warn("Differences between the total number of INSERTED catalogs expected and those obtained.");
                     instanceSyncStatus = InstanceSyncStatus.DoneWithErrors;

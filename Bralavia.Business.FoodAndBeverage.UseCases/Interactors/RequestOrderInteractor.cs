@@ -103,10 +103,10 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
                         // been inserted yet.
                         if (GetVirtualAccountNonCardedPlayer(entity))
                         {
-                            Order orderDtoProvider = (Order)_OrderRepository.Insert(entity);
-                            if (orderDtoProvider != null)
+                            Order insertedOrder = (Order)_OrderRepository.Insert(entity);
+                            if (insertedOrder != null)
                             {
-                                orderDto = _entityToOutDtoMapper.Map(orderDtoProvider);
+                                orderDto = _entityToOutDtoMapper.Map(insertedOrder);
                                 // Provider confirmation happens only after insert, because the
                                 // provider receives the database-assigned Id through orderDto.
                                 if (_syncProvider.RequestOrder(orderDto))

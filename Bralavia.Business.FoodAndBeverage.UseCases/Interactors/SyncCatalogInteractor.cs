@@ -80,22 +80,22 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
 
                         // A null result means the sync gave no id and is reported with code
                         // "999999".
-                        var SyncId = _SyncContext.ExecuteCatalogSync();
-                        if (SyncId != null)
+                        var instancesSync = _SyncContext.ExecuteCatalogSync();
+                        if (instancesSync != null)
                         {
                             // The filter limits the read to catalogs written by this sync run.
                             var criteria = new Criteria(
                           new CatalogFilter()
                           {
-                              SyncId = SyncId.Id
+                              SyncId = instancesSync.Id
                           });
 
-                            var cataloginsertedList = (IEnumerable<Catalog>)_CatalogRepository.GetList(criteria);
+                            var syncedCatalogList = (IEnumerable<Catalog>)_CatalogRepository.GetList(criteria);
                             // An empty read still counts as a successful sync; only the message
                             // changes and no value is added.
-                            if (cataloginsertedList != null && cataloginsertedList.Any())
+                            if (syncedCatalogList != null && syncedCatalogList.Any())
                             {
-                                var catalogDto = _entityToOutDtoMapper.Map(cataloginsertedList);
+                                var catalogDto = _entityToOutDtoMapper.Map(syncedCatalogList);
                                 _builder.AddValue(catalogDto);
                                 _builder.AddMessage($"Sync catalogs completed successfully. Data was retrieved sucessfully");
                             }

@@ -59,11 +59,11 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services.Sync
             // in error.
             if (context.SyncProvider.Echo())
             {
-                var allsCatalog = context.CatalogRepository.GetList(new Criteria());
+                var allCatalogs = context.CatalogRepository.GetList(new Criteria());
 
-                if (allsCatalog != null && allsCatalog.Any())
+                if (allCatalogs != null && allCatalogs.Any())
                 {
-                    allsCatalog.ToList().ForEach(
+                    allCatalogs.ToList().ForEach(
                         c =>
                         {
                             // Each catalog item is tagged with this instance id and reset to
@@ -76,7 +76,7 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Services.Sync
                 }
 
                 // Later states read the catalog list from the context; it may be null or empty.
-                context.AllCatalogs = allsCatalog;
+                context.AllCatalogs = allCatalogs;
 
                 return true;
             }

@@ -83,15 +83,13 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Repositories
       // The log line records the method name, terminal and account but not the alarm type.
       _logger.Message($"Intellia SP ExternAlarm '{Method.ToString().ToUpperInvariant()}'. TerminalId : {TerminalId}, AccountId : {AccountId}");
 
-      var _return = false;
-
       using (SqlConnection _conn = new SqlConnection(Connection.ConnectionString()))
       {
         const string _sql_store_procedure = "dbo.sp_LayoutExternalAlarm";
 
         _conn.Open();
 
-        SqlCommand _cmd = new SqlCommand(_sql_store_procedure.ToString(), _conn)
+        SqlCommand _cmd = new SqlCommand(_sql_store_procedure, _conn)
         {
           CommandType = CommandType.StoredProcedure
         };
@@ -108,10 +106,8 @@ namespace Bralavia.Business.FoodAndBeverage.Adapters.Repositories
 
         // Convert.ToBoolean turns a DBNull output into an exception rather than false, so the
         // procedure must always set @success.
-        _return = Convert.ToBoolean(_cmd.Parameters["@success"].Value);
+        return Convert.ToBoolean(_cmd.Parameters["@success"].Value);
       }
-
-      return _return;
     }
     #endregion
   }

@@ -37,9 +37,6 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
 
         public IRequestResult<GetPlaySessionOutDto> Handle(GetPlaySessionInDto getPlaySessionInDto)
         {
-            // Used to filter out parent sessions, which are never returned as a play session.
-            Int32 SESSION_PARENT = (Int32) CashDeskSessionType.SESSION_PARENT;
-
             RequestResultBuilder<GetPlaySessionOutDto> _builder = new RequestResultBuilder<GetPlaySessionOutDto>(); 
 
             try
@@ -55,7 +52,7 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
 
                     // No session and a parent session both give code "1" with no value. Validation
                     // failures give "3" and exceptions give "2".
-                    if (playSessionData != null && playSessionData.Type != SESSION_PARENT)
+                    if (playSessionData != null && playSessionData.Type != (Int32)CashDeskSessionType.SESSION_PARENT)
                     {
                         GetPlaySessionOutDto playSessionDto = _entityToOutDtoMapper.Map(playSessionData);
                         _builder.AddValue(playSessionDto);

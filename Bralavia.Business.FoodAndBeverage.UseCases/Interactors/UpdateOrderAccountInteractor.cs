@@ -88,9 +88,7 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
 
             try
             {
-                // The "as" cast yields null if the repository returns some other type, and the
-                // null case is handled by the else branch below.
-                var OrderList = _OrderRepository.GetList(new Criteria(new OrderFilter() { AccountId = data.AccountId, Status = (Domain.Interfaces.Enums.OrderStatus?)data.Status, FolioAccountId = data.FolioAccountId })) as IEnumerable<Domain.Interfaces.Domain.Entities.IOrder>;
+                var OrderList = _OrderRepository.GetList(new Criteria(new OrderFilter() { AccountId = data.AccountId, Status = (Domain.Interfaces.Enums.OrderStatus?)data.Status, FolioAccountId = data.FolioAccountId }));
 
                 // Orders are returned only when at least one has TrackData, or when Cancelled
                 // orders are requested. Once that holds, all orders in the list are returned,

@@ -59,7 +59,7 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
             }
             catch (Exception ex)
             {
-                cancelPaymentResultBuilder.AddMessageError("2", "Exception: " + ex.Message);
+                cancelPaymentResultBuilder.AddMessageError(Constants.Errors.UnexpectedCode, Constants.Errors.UnexpectedMessage + ex.Message);
                 cancelPaymentResultBuilder.AddHttpStatusCode(HttpStatusCode.InternalServerError);
             }
 

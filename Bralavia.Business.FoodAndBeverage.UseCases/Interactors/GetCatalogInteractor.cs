@@ -83,7 +83,7 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
             catch (Exception ex)
             {
                 // Only the exception message is kept; the stack trace is dropped.
-                _builder.AddMessageError("2", $"Exception: {ex.Message}");
+                _builder.AddMessageError(Constants.Errors.UnexpectedCode, Constants.Errors.UnexpectedMessage + ex.Message);
             }
 
             return _builder.Create();

@@ -119,7 +119,7 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
             {
                 // Exceptions from validation, mapping or any repository call are reported with
                 // code "2" and are not rethrown.
-                _builder.AddMessageError("2", "Exception: " + ex.Message);
+                _builder.AddMessageError(Constants.Errors.UnexpectedCode, Constants.Errors.UnexpectedMessage + ex.Message);
             }
 
             return _builder.Create();

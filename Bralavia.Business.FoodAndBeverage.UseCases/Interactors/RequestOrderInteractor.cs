@@ -225,7 +225,7 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
             }
             catch (Exception ex)
             {
-                _builder.AddMessageError("2", "Exception: " + ex.Message);
+                _builder.AddMessageError(Constants.Errors.UnexpectedCode, Constants.Errors.UnexpectedMessage + ex.Message);
                 ErrorReponseProvider(data, orderDto);
             }
 

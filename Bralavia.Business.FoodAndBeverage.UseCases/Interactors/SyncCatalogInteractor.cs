@@ -124,7 +124,7 @@ namespace Bralavia.Business.FoodAndBeverage.UseCases.Interactors
             {
                 // Any exception, including one from the instance insert, ends the request with
                 // code "2".
-                _builder.AddMessageError("2", $"Exception: {ex.Message}");
+                _builder.AddMessageError(Constants.Errors.UnexpectedCode, Constants.Errors.UnexpectedMessage + ex.Message);
             }
 
             return _builder.Create();

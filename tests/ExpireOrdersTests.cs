@@ -14,7 +14,7 @@ namespace FoodAndBeverage.Tests
         private static int StoredStatus(long id) => Scalar<int>("SELECT fbo_status FROM food_beverage_orders WHERE fbo_id = @id", new { id });
 
         [Fact]
-        public void Job12_ExpireOrders_ExpiresOnlyOpenOrdersOlderThanThePeriod()
+        public void ExpireOrders_ExpiresOnlyOpenOrdersOlderThanThePeriod()
         {
             Setting("FoodAndBeverage", "ExpireAfterMinutes", "30");
             var requested = Order(42, (int)OrderStatus.Requested, minutesAgo: 40);

@@ -13,7 +13,7 @@ namespace FoodAndBeverage.Tests
     public class HostServicesTests : DbTest
     {
         [Fact]
-        public void Job9_GetPlaySession_TheOpenSessionWithTrackDataAndLocation()
+        public void GetPlaySession_TheOpenSessionWithTrackDataAndLocation()
         {
             Execute("INSERT INTO accounts VALUES (42, 'T42'); INSERT INTO terminals VALUES (10, 0, 'Bank A'); " +
                     "INSERT INTO play_sessions VALUES (900, 42, 10, 0, 0), (901, 42, 10, 0, 1), (902, 42, 10, 1, 0)");
@@ -26,7 +26,7 @@ namespace FoodAndBeverage.Tests
         }
 
         [Fact]
-        public void Job13_Settings_ReadTheirRowOrTheirDefault()
+        public void Settings_ReadTheirRowOrTheirDefault()
         {
             var settings = Get<IGeneralParamController>();
             Assert.Equal((30, "en-US", false, true, new TimeSpan(5, 0, 0)),
@@ -64,7 +64,7 @@ namespace FoodAndBeverage.Tests
         }
 
         [Fact]
-        public void Job14_CommonServices_AnswerFromTheHostSettings()
+        public void CommonServices_AnswerFromTheHostSettings()
         {
             var services = Get<ICommonServices>();
             Assert.Equal(("", false, false, false, false, false),
@@ -83,7 +83,7 @@ namespace FoodAndBeverage.Tests
         }
 
         [Fact]
-        public void Job15_DatatablePresenter_OneColumnAPropertyNullsAsDBNull()
+        public void DatatablePresenter_OneColumnAPropertyNullsAsDBNull()
         {
             var table = new DatatablePresenter<PlaySessionRow>().Present(new List<PlaySessionRow>
             {

@@ -15,7 +15,7 @@ using Xunit;
 
 namespace FoodAndBeverage.Tests
 {
-    public class OrderJobsTests : DbTest
+    public class OrderTests : DbTest
     {
         private static int StoredStatus(long id) => Scalar<int>("SELECT fbo_status FROM food_beverage_orders WHERE fbo_id = @id", new { id });
 
@@ -24,7 +24,7 @@ namespace FoodAndBeverage.Tests
         private static decimal Balance(long account) => Scalar<decimal>("SELECT ap_balance FROM account_points WHERE ap_account_id = @account", new { account });
 
         [Fact]
-        public void Job3_GetOrder()
+        public void GetOrder()
         {
             Order(42, 1);
             var second = Order(43, 6, trackData: "T43");
@@ -36,7 +36,7 @@ namespace FoodAndBeverage.Tests
         }
 
         [Fact]
-        public void Job4_GetOrders_ByEnumStatusAndList()
+        public void GetOrders_ByEnumStatusAndList()
         {
             Order(42, (int)OrderStatus.Active);
             Order(42, (int)OrderStatus.Rejected);
@@ -56,7 +56,7 @@ namespace FoodAndBeverage.Tests
         }
 
         [Fact]
-        public void Job5_UpdateOrderAccount_ListsAnAccountsOrdersByStatus()
+        public void UpdateOrderAccount_ListsAnAccountsOrdersByStatus()
         {
             Order(42, (int)OrderStatus.Active, trackData: "T42", folioAccountId: 7);
             Order(42, (int)OrderStatus.Active, trackData: null, folioAccountId: 8);
@@ -74,7 +74,7 @@ namespace FoodAndBeverage.Tests
         }
 
         [Fact]
-        public void Job6_RequestOrder_ProductAttendantCallAndNonCardedPlayers()
+        public void RequestOrder_ProductAttendantCallAndNonCardedPlayers()
         {
             var menu = Path.Combine(Path.GetTempPath(), $"fnb-menu-{Guid.NewGuid():N}.json");
             Setting("FoodAndBeverage", "Provider.Name", "MenuFile");
@@ -143,7 +143,7 @@ namespace FoodAndBeverage.Tests
         }
 
         [Fact]
-        public void Job7_UpdateStateOrder_SetsStatusAndDate()
+        public void UpdateStateOrder_SetsStatusAndDate()
         {
             var id = Order(42, (int)OrderStatus.Active);
             var before = Scalar<DateTime>("SELECT fbo_last_update_date FROM food_beverage_orders WHERE fbo_id = @id", new { id });

@@ -10,11 +10,11 @@ using Xunit;
 
 namespace FoodAndBeverage.Tests
 {
-    public class PaymentJobTests : DbTest
+    public class PaymentTests : DbTest
     {
         private long _coffee;
 
-        public PaymentJobTests()
+        public PaymentTests()
         {
             _coffee = Catalog(501, 2, "Coffee", pricePoints: 100);
             Execute("INSERT INTO account_points VALUES (42, 150), (44, 50)");
@@ -29,7 +29,7 @@ namespace FoodAndBeverage.Tests
             new RequestOrderInDto { AccountId = account, TerminalId = terminal, TrackData = trackData, CatalogId = catalogId, Status = OrderStatusDto.None };
 
         [Fact]
-        public void Job8_AnOrderPaidWithPoints()
+        public void AnOrderPaidWithPoints()
         {
             var result = Get<IPaymentController>().RequestOrder(Request(42, _coffee));
 

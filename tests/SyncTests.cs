@@ -9,11 +9,11 @@ using Xunit;
 
 namespace FoodAndBeverage.Tests
 {
-    public class SyncJobsTests : DbTest
+    public class SyncTests : DbTest
     {
         private readonly string _menu = Path.Combine(Path.GetTempPath(), $"fnb-menu-{Guid.NewGuid():N}.json");
 
-        public SyncJobsTests()
+        public SyncTests()
         {
             Setting("FoodAndBeverage", "Synchro.Enabled", "1");
             Setting("FoodAndBeverage", "External.ExportCode", "EXP1");
@@ -47,7 +47,7 @@ namespace FoodAndBeverage.Tests
             Scalar<string>("SELECT string_agg(fbc_external_id || ':' || fbc_name || ':' || fbc_sync_status, ' ' ORDER BY fbc_external_id) FROM food_beverage_catalogs");
 
         [Fact]
-        public void Job11_Sync_InsertsThenUpdatesInsertsAndDeletes()
+        public void Sync_InsertsThenUpdatesInsertsAndDeletes()
         {
             Menu("{\"ExternalId\":1,\"Type\":\"Category\",\"Name\":\"Drinks\"}",
                  "{\"ExternalId\":2,\"Type\":\"Product\",\"ParentId\":1,\"Name\":\"Tea\",\"Price\":2.0}",
@@ -108,7 +108,7 @@ namespace FoodAndBeverage.Tests
         }
 
         [Fact]
-        public void Job10_InsertInstancesSync_QueuesOneRun()
+        public void InsertInstancesSync_QueuesOneRun()
         {
             var controller = Get<IInstancesSyncController>();
 

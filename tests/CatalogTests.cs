@@ -8,7 +8,7 @@ using Xunit;
 
 namespace FoodAndBeverage.Tests
 {
-    public class CatalogJobsTests : DbTest
+    public class CatalogTests : DbTest
     {
         [Fact]
         public void EveryClassOfTheDependencyMapIsBuilt()
@@ -21,7 +21,7 @@ namespace FoodAndBeverage.Tests
         }
 
         [Fact]
-        public void Job1_GetCatalog_ByIdOrExternalId()
+        public void GetCatalog_ByIdOrExternalId()
         {
             var coffee = Catalog(501, 2, "Coffee");
             Catalog(502, 2, "Tea");
@@ -35,7 +35,7 @@ namespace FoodAndBeverage.Tests
         }
 
         [Fact]
-        public void Job2_GetCatalogs_FilterPagesAndOrders()
+        public void GetCatalogs_FilterPagesAndOrders()
         {
             Catalog(1, 2, "Coffee");
             Catalog(2, 2, "Tea");
